@@ -1,0 +1,114 @@
+using System.Linq;
+using Android;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.OS;
+using Android.Runtime;
+using Android.Support.V4.App;
+using Android.Support.V4.Content;
+using Android.Webkit;
+using RalneRa.Services;
+using RalneRa.Services.Ads;
+using RalneRa.WebNativeBridge;
+using Plugin.InAppBilling;
+
+namespace RalneRa
+{
+	[Activity(
+        Label = "CODE",
+		Name = "com.ralnera.ide.MainActivity",
+        MainLauncher = true,
+        Theme = "@style/MyTheme",
+        Icon = "@drawable/ic_launcher",
+        ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
+    public class MainActivity : Activity
+    {
+        /// <summary>
+        /// Any code not used elsewhere works here; OnRequestPermissionsResult passes results for
+        /// other codes on to the base class.
+        /// </summary>
+        readonly int permissionRequestCode = 214748364;
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+
+            // Must run before the web view is built, because bridge calls reach the activity
+            // through ActivityHandler.
+            ActivityHandler.SetMainActivity(this);
+
+            new AdMobAdapter().Initialize();
+            // The web view is only built once all four permissions are granted, either now or in
+            // the permission result.
+            CreateWebViewIfHavePermissions();
+        }
+
+        private void CreateWebViewIfHavePermissions()
+        {
+            if (
+                ContextCompat.CheckSelfPermission(this, Manifest.Permission.WriteExternalStorage) == Permission.Granted &&
+                ContextCompat.CheckSelfPermission(this, Manifest.Permission.ReadExternalStorage) == Permission.Granted &&
+                ContextCompat.CheckSelfPermission(this, Manifest.Permission.AccessNetworkState) == Permission.Granted &&
+                ContextCompat.CheckSelfPermission(this, Manifest.Permission.Internet) == Permission.Granted
+                )
+            {
+                CreateWebViewDisplay();
+            } else {
+                ActivityCompat.RequestPermissions(this, new string [] {
+                    Manifest.Permission.WriteExternalStorage, Manifest.Permission.ReadExternalStorage, Manifest.Permission.AccessNetworkState, Manifest.Permission.Internet
+                }, permissionRequestCode);
+            }
+        }
+
+        private void CreateWebViewDisplay()
+        {
+            // The layout must contain a WebView with the id webView, or the settings below fail on
+            // a null view.
+            SetContentView(Resource.Layout.Main);
+            var mWebView = FindViewById<WebView>(Resource.Id.webView);
+            // The editor page needs JavaScript for the bridge and DOM storage for its own state.
+            mWebView.Settings.JavaScriptEnabled = true;
+            mWebView.Settings.DomStorageEnabled = true;
+            mWebView.SetBackgroundColor(Android.Graphics.Color.ParseColor("#2a2826"));
+            mWebView.SetOnLongClickListener(new WebNativeBridge.LongClickDisabler());
+            // Long press is swallowed by LongClickDisabler and also turned off here, so the native
+            // text selection menu never opens over the editor.
+            mWebView.LongClickable = false;
+            mWebView.SetWebViewClient(new HybridWebViewClient(mWebView));
+
+            var html = AssetReader.ReadAssetFile("content/index.html");
+
+            // The asset base URL lets relative script and style paths in index.html resolve inside
+            // content/.
+            mWebView.LoadDataWithBaseURL("file:///android_asset/content/", html, "text/html", "UTF-8", null);
+        }
+
+        protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            // Purchase results come back through this callback, so the billing plugin must see
+            // every activity result.
+            InAppBillingImplementation.HandleActivityResult(requestCode, resultCode, data);
+        }
+
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
+        {
+            if (requestCode == permissionRequestCode)
+            {
+                // If any permission is denied the screen stays blank; nothing asks again until the
+                // activity is recreated.
+                if (grantResults.All(x => x == Permission.Granted))
+                {
+                    CreateWebViewDisplay();
+                } else
+                {
+                    return;
+                }
+            } else
+            {
+                base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            }
+        }
+    }
+}

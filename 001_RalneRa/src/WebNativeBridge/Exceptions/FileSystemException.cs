@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace RalneRa.WebNativeBridge.Exceptions
+{
+    [Serializable]
+    public class FileSystemException : Exception
+    {
+        public FileSystemException() { }
+        
+        /// <summary>
+        /// The message is a string.Format pattern with args. Braces in the message text are read as
+        /// format placeholders.
+        /// </summary>
+        public FileSystemException(string formattedMessage, params object[] args)
+            : base(string.Format(formattedMessage, args)) { }
+
+        /// <summary>
+        /// Same formatting rule as above, with the original exception kept as InnerException.
+        /// </summary>
+        public FileSystemException(string formattedMessage, Exception inner, params object[] args)
+            : base(string.Format(formattedMessage, args), inner) {}
+
+        protected FileSystemException(SerializationInfo info, StreamingContext context)
+            : base(info, context) { }
+    }
+}

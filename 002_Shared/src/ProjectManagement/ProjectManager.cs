@@ -1,0 +1,11 @@
+namespace Shared.ProjectManagement
+{
+    using Models;
+
+    public class ProjectManager : Project
+    {
+        public ProjectManager() : base()
+        {
+        }
+    }
+}
