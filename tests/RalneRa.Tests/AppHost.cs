@@ -4,6 +4,7 @@ using System.Linq;
 using Android.App;
 using Android.Runtime;
 using Android.Webkit;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RalneRa;
 using RalneRa.Services;
@@ -60,13 +61,14 @@ namespace RalneRa.Tests
 
             var prefix = $"window.carrierApp._bridge.receiveResponse('{callId}', ";
             var answer = webView.EvaluatedScripts.LastOrDefault(s => s.StartsWith(prefix));
-            return answer == null ? null : JObject.Parse(answer.Substring(prefix.Length, answer.Length - prefix.Length - ");".Length));
+            return answer == null ? null : JsonConvert.DeserializeObject<JObject>(answer.Substring(prefix.Length, answer.Length - prefix.Length - ");".Length),
+                new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
         }
 
         public static string Payload(this JObject answer)
         {
             Assert.False((bool)answer["isError"], (string)answer["errorMessage"]);
-            return answer["payload"].Type == JTokenType.String ? (string)answer["payload"] : answer["payload"].ToString(Newtonsoft.Json.Formatting.None);
+            return answer["payload"].Type == JTokenType.String ? (string)answer["payload"] : answer["payload"].ToString(Formatting.None);
         }
 
         public static string Error(this JObject answer)
