@@ -1,7 +1,7 @@
 // Stand-in for the Android host (Android.App, Android.OS, Android.Runtime, Android.Manifest, the
-// Android support library and Java.Lang): it does the system's part plainly. The app's Android
-// files (manifest, layouts, assets) are read from the build output, where the app project copies
-// them.
+// Android support library with its file provider, and Java.Lang): it does the system's part
+// plainly. The app's Android files (manifest, layouts, resources, assets) are read from the build
+// output, where the app project copies them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -151,6 +151,10 @@ namespace Android.OS
     public class Bundle : Java.Lang.Object
     {
     }
+
+    public interface IParcelable
+    {
+    }
 }
 
 namespace Android.Runtime
@@ -199,6 +203,33 @@ namespace Android.Support.V4.Content
         public static Permission CheckSelfPermission(Android.Content.Context context, string permission)
         {
             return GrantedPermissions.Contains(permission) ? Permission.Granted : Permission.Denied;
+        }
+    }
+}
+
+namespace Android.Support.V4.Content
+{
+    public class FileProvider : Java.Lang.Object
+    {
+        /// <summary>
+        /// content://authority/name/path for a file under a cache-path root of the paths resource
+        /// that the app's manifest gives the provider with this authority; a file under no such
+        /// root throws, as on Android.
+        /// </summary>
+        public static Android.Net.Uri GetUriForFile(Android.Content.Context context, string authority, Java.IO.File file)
+        {
+            var android = Android.Content.Context.AndroidXmlNamespace;
+            var manifest = XDocument.Load(Android.Content.Context.AppFilePath("Properties", "AndroidManifest.xml"));
+            var provider = manifest.Descendants("provider").Single(p => (string)p.Attribute(android + "authorities") == authority);
+            var pathsName = ((string)provider.Element("meta-data").Attribute(android + "resource")).Substring("@xml/".Length);
+            var paths = XDocument.Load(Android.Content.Context.AppFilePath("Resources", "xml", pathsName + ".xml"));
+            foreach (var root in paths.Root.Elements("cache-path"))
+            {
+                var relativePath = Path.GetRelativePath(Path.Combine(context.CacheDir.AbsolutePath, (string)root.Attribute("path")), file.AbsolutePath);
+                if (!relativePath.StartsWith("..") && !Path.IsPathRooted(relativePath))
+                    return Android.Net.Uri.Parse($"content://{authority}/{(string)root.Attribute("name")}/{relativePath.Replace(Path.DirectorySeparatorChar, '/')}");
+            }
+            throw new ArgumentException("Failed to find configured root that contains " + file.AbsolutePath);
         }
     }
 }

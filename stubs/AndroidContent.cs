@@ -1,5 +1,6 @@
 // Stand-in for the Android host's content services (Android.Content, Android.Content.PM,
-// Android.Content.Res, Android.Net): intents, the clipboard and the app's assets, done plainly.
+// Android.Content.Res, Android.Net, Java.IO): intents, the clipboard, the app's assets and cache
+// folder, done plainly.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,11 @@ namespace Android.Content
         public Context ApplicationContext => Android.App.Application.Context;
 
         public AssetManager Assets { get; } = new AssetManager();
+
+        /// <summary>
+        /// The app's cache folder, in its data folder; made if missing.
+        /// </summary>
+        public Java.IO.File CacheDir => new Java.IO.File(Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "cache")).FullName);
 
         public object GetSystemService(string name)
         {
@@ -110,6 +116,12 @@ namespace Android.Content
         }
 
         public Intent PutExtra(string name, string value)
+        {
+            extras[name] = value;
+            return this;
+        }
+
+        public Intent PutExtra(string name, Android.OS.IParcelable value)
         {
             extras[name] = value;
             return this;
@@ -212,7 +224,7 @@ namespace Android.Content.Res
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         private readonly string text;
 
@@ -232,5 +244,22 @@ namespace Android.Net
         {
             return text;
         }
+    }
+}
+
+namespace Java.IO
+{
+    public class File : Java.Lang.Object
+    {
+        internal File(string pathname)
+        {
+            AbsolutePath = Path.GetFullPath(pathname);
+        }
+
+        public File(File parent, string child) : this(Path.Combine(parent.AbsolutePath, child))
+        {
+        }
+
+        public string AbsolutePath { get; }
     }
 }

@@ -46,7 +46,10 @@ namespace RalneRa.Tests
             send = (Intent)Context.StartedIntents.Last().GetParcelableExtra(Intent.ExtraIntent);
             Assert.Equal("image/png", send.Type);
             Assert.Equal("An Android app for you", send.GetStringExtra(Intent.ExtraSubject));
-            Assert.StartsWith("\uFFFDPNG", send.GetStringExtra(Intent.ExtraStream));
+            // Receiving apps read the logo through the content URI of the app's file provider.
+            Assert.Equal("content://com.ralnera.ide.fileprovider/shared/logo_512x512.png", send.GetParcelableExtra(Intent.ExtraStream).ToString());
+            Assert.Equal(File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "Assets", "content", "images", "logo_512x512.png")),
+                File.ReadAllBytes(Path.Combine(Android.App.Application.Context.CacheDir.AbsolutePath, "logo_512x512.png")));
         }
 
         [Fact]

@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
+using Android.App;
 using Android.Content;
+using Android.Support.V4.Content;
 using RalneRa.Services;
 using RalneRa.Services.Ads;
 using Android.Net;
@@ -55,12 +58,17 @@ namespace RalneRa.WebNativeBridge.MethodGroups
 
         public async Task ShareApp()
         {
-            var pictureUri = AssetReader.ReadAssetFile("content/images/logo_512x512.png"); 
+            // Receiving apps can only read the logo through a content URI, so the asset is copied to
+            // the cache folder that the app's file provider shares.
+            var logoFile = new Java.IO.File(Application.Context.CacheDir, "logo_512x512.png");
+            using (var asset = Application.Context.Assets.Open("content/images/logo_512x512.png"))
+            using (var output = File.Create(logoFile.AbsolutePath))
+                asset.CopyTo(output);
+            var pictureUri = FileProvider.GetUriForFile(Application.Context, "com.ralnera.ide.fileprovider", logoFile);
 
             var shareIntent = new Intent();
             shareIntent.AddFlags(ActivityFlags.GrantReadUriPermission);
             shareIntent.SetAction(Intent.ActionSend);
-            // The extra holds whatever ReadAssetFile returns for the logo, not a content URI.
             shareIntent.PutExtra(Intent.ExtraStream, pictureUri);
             shareIntent.PutExtra(Intent.ExtraSubject, "An Android app for you");
             shareIntent.PutExtra(Intent.ExtraText, $"Check out this great app!\n\nhttps://play.google.com/store/apps/details?id=com.ralnera.ide");
