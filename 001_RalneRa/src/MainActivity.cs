@@ -96,9 +96,9 @@ namespace RalneRa
         {
             if (requestCode == permissionRequestCode)
             {
-                // If any permission is denied the screen stays blank; nothing asks again until the
-                // activity is recreated.
-                if (grantResults.All(x => x == Permission.Granted))
+                // If any permission is denied, or the request is cancelled and the results are empty,
+                // the screen stays blank; nothing asks again until the activity is recreated.
+                if (grantResults.Length > 0 && grantResults.All(x => x == Permission.Granted))
                 {
                     CreateWebViewDisplay();
                 } else
