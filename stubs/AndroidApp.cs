@@ -205,10 +205,7 @@ namespace Android.Support.V4.Content
             return GrantedPermissions.Contains(permission) ? Permission.Granted : Permission.Denied;
         }
     }
-}
 
-namespace Android.Support.V4.Content
-{
     public class FileProvider : Java.Lang.Object
     {
         /// <summary>
