@@ -66,22 +66,22 @@ namespace RalneRa
             // The layout must contain a WebView with the id webView, or the settings below fail on
             // a null view.
             SetContentView(Resource.Layout.Main);
-            var mWebView = FindViewById<WebView>(Resource.Id.webView);
+            var webView = FindViewById<WebView>(Resource.Id.webView);
             // The editor page needs JavaScript for the bridge and DOM storage for its own state.
-            mWebView.Settings.JavaScriptEnabled = true;
-            mWebView.Settings.DomStorageEnabled = true;
-            mWebView.SetBackgroundColor(Android.Graphics.Color.ParseColor("#2a2826"));
-            mWebView.SetOnLongClickListener(new WebNativeBridge.LongClickDisabler());
+            webView.Settings.JavaScriptEnabled = true;
+            webView.Settings.DomStorageEnabled = true;
+            webView.SetBackgroundColor(Android.Graphics.Color.ParseColor("#2a2826"));
+            webView.SetOnLongClickListener(new WebNativeBridge.LongClickDisabler());
             // Long press is swallowed by LongClickDisabler and also turned off here, so the native
             // text selection menu never opens over the editor.
-            mWebView.LongClickable = false;
-            mWebView.SetWebViewClient(new HybridWebViewClient(mWebView));
+            webView.LongClickable = false;
+            webView.SetWebViewClient(new HybridWebViewClient(webView));
 
             var html = AssetReader.ReadAssetFile("content/index.html");
 
             // The asset base URL lets relative script and style paths in index.html resolve inside
             // content/.
-            mWebView.LoadDataWithBaseURL("file:///android_asset/content/", html, "text/html", "UTF-8", null);
+            webView.LoadDataWithBaseURL("file:///android_asset/content/", html, "text/html", "UTF-8", null);
         }
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)

@@ -11,7 +11,7 @@ namespace RalneRa
         /// <summary>
         /// Xamarin needs this JNI constructor to create the application object.
         /// </summary>
-        public MainApplication(IntPtr handle, JniHandleOwnership transer) : base(handle, transer)
+        public MainApplication(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
 

@@ -17,7 +17,7 @@ namespace RalneRa.WebNativeBridge
         /// <summary>
         /// Page navigations to this fake host are taken as native calls and are never loaded.
         /// </summary>
-        private readonly string methodCallScheme = "http://methodcall.api/";
+        private readonly string methodCallUrlPrefix = "http://methodcall.api/";
         private readonly string callIdVariableName = "callid";
         public List<MethodGroup> MethodGroups = new List<MethodGroup>();
 
@@ -36,7 +36,7 @@ namespace RalneRa.WebNativeBridge
 
         public bool UrlIsMethodCall(string url)
         {
-            return url.StartsWith(methodCallScheme);
+            return url.StartsWith(methodCallUrlPrefix);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace RalneRa.WebNativeBridge
         public CallCommand ParseCallUrl(string url)
         {
             var callCommand = new CallCommand();
-            var urlparts = url.Substring(methodCallScheme.Length).Split('?');
+            var urlparts = url.Substring(methodCallUrlPrefix.Length).Split('?');
             var namespaceParts = urlparts[0].Split('.');
             callCommand.MethodGroupName = namespaceParts[0];
             callCommand.MethodName = namespaceParts[1];
