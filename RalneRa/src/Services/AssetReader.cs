@@ -13,13 +13,10 @@ namespace RalneRa.Services
         /// </summary>
         public static string ReadAssetFile(string relativePath)
         {
-            string assetContent;
             using (var sr = new StreamReader(Application.Context.Assets.Open(relativePath)))
             {
-                assetContent = sr.ReadToEnd();
+                return sr.ReadToEnd();
             }
-
-            return assetContent;
         }
     }
 }

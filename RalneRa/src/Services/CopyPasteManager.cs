@@ -25,15 +25,12 @@ namespace RalneRa.Services
 
 		private void OnPrimaryClipChanged(object sender, EventArgs e)
 		{
-			var clipboardManager = GetClipboardManager();
-			changePasteEnabledState(clipboardManager.HasText);
+			changePasteEnabledState(GetClipboardManager().HasText);
 		}
 
 		public void CopyToClipboard(string text)
 		{
-			var clipboardManager = GetClipboardManager();
-			var clip = ClipData.NewPlainText("CODE script", text);
-			clipboardManager.PrimaryClip = clip;
+			GetClipboardManager().PrimaryClip = ClipData.NewPlainText("CODE script", text);
 		}
 
 		public string PasteFromClipboard()

@@ -118,8 +118,7 @@ namespace RalneRa.Services
                 realPath = realPath.Substring(1);
             }
 
-            char separator = Path.DirectorySeparatorChar;
-            return realPath.Replace('/', separator);
+            return realPath.Replace('/', Path.DirectorySeparatorChar);
         }
 
         /// <summary>

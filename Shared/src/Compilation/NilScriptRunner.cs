@@ -13,11 +13,9 @@ namespace Shared.Compilation
 
         protected override string RunScript(string script)
         {
-            string result;
-
             try
             {
-                result = RunModule(script);
+                return RunModule(script);
             }
             catch (TimeoutException timeoutEx)
             {
@@ -42,8 +40,6 @@ namespace Shared.Compilation
             {
                 throw new CodeRunException(UnknownErrorMessage, ex);
             }
-
-            return result;
         }
 
         private string RunModule(string script)

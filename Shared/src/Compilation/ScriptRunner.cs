@@ -63,9 +63,8 @@ namespace Shared.Compilation
                 sb.Append(contents);
                 sb.Append("\n");
             }
-            String wholeScript = sb.ToString();
 
-            return EvaluateScriptFile(wholeScript);
+            return EvaluateScriptFile(sb.ToString());
         }
 
         protected void Alert(String message)

@@ -53,7 +53,7 @@ namespace RalneRa.WebNativeBridge.MethodGroups
             sendIntent.PutExtra(Intent.ExtraText, script);
             sendIntent.SetType("text/plain");
             // A chooser makes the user pick the target app every time, instead of a saved default.
-            ActivityHandler.StartActivity(Intent.CreateChooser(sendIntent, $"Share script to..."));
+            ActivityHandler.StartActivity(Intent.CreateChooser(sendIntent, "Share script to..."));
         }
 
         public async Task ShareApp()
@@ -71,7 +71,7 @@ namespace RalneRa.WebNativeBridge.MethodGroups
             shareIntent.SetAction(Intent.ActionSend);
             shareIntent.PutExtra(Intent.ExtraStream, pictureUri);
             shareIntent.PutExtra(Intent.ExtraSubject, "An Android app for you");
-            shareIntent.PutExtra(Intent.ExtraText, $"Check out this great app!\n\nhttps://play.google.com/store/apps/details?id=com.ralnera.ide");
+            shareIntent.PutExtra(Intent.ExtraText, "Check out this great app!\n\nhttps://play.google.com/store/apps/details?id=com.ralnera.ide");
             shareIntent.SetType("image/png");
 
             ActivityHandler.StartActivity(Intent.CreateChooser(shareIntent, "Share app recommendation to..."));

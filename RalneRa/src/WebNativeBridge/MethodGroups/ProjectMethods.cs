@@ -24,8 +24,7 @@ namespace RalneRa.WebNativeBridge.MethodGroups
 			try
 			{
 				var loader = new ProjectLoader();
-				var lastProject = loader.GetLastProject();
-				return lastProject;
+				return loader.GetLastProject();
 			}
 			catch (Exception ex)
 			{
@@ -38,8 +37,7 @@ namespace RalneRa.WebNativeBridge.MethodGroups
 			try
 			{
 				var loader = new ProjectLoader();
-				var project = loader.GetProject(projectName);
-				return project;
+				return loader.GetProject(projectName);
 			}
 			catch (Exception ex)
 			{
